@@ -1,0 +1,71 @@
+using UnityEngine;
+using System.Collections;
+
+public class EnemyBulletControl : MonoBehaviour {
+	public float speed;
+	public GameObject Blood;
+	private Vector3 point, EnemyPos;
+	public float chngPvt;
+	public float length, DecayDuration;
+	RaycastHit hit1;
+	bool flg, flg1;
+	void Awake () {
+	
+	}
+
+	// Use this for initialization
+	void Start () {
+
+		// The target is the player's position at spawn, so the shot flies to where the player was,
+		// not where the player moves.
+		EnemyPos = GameObject.Find ("Player").transform.position;
+		Destroy (gameObject, 10.0f);
+		StartCoroutine (WaitForRay ());
+	}
+	void FixedUpdate () {
+	}
+	// Update is called once per frame
+	void Update () {
+		transform.position = Vector3.MoveTowards (transform.position, EnemyPos, speed * Time.deltaTime);
+		Vector3 lookAt = new Vector3 (EnemyPos.x, EnemyPos.y + 0.1f, EnemyPos.z);
+		transform.LookAt (lookAt);
+	
+		Vector3 fwd1 = transform.TransformDirection (Vector3.forward);
+		Debug.DrawRay (transform.position + (transform.up*chngPvt), fwd1 * length, Color.yellow);
+		// Hits only count after WaitForRay sets flg1, half a second after spawn; flg limits blood
+		// to one splash per shot.
+		if (Physics.Raycast (transform.position + (transform.up*chngPvt), fwd1 * length, out hit1) && flg1) {
+			Debug.Log ("CHK tag "+hit1.collider.tag);
+			if (hit1.collider.CompareTag ("Player") && !flg) {
+				flg = true;
+				GameObject s=(GameObject)Instantiate (Blood, hit1.point, Quaternion.identity);
+				// Tilts the splash downward from the shot's heading.
+				s.transform.forward=transform.forward-Vector3.up*0.6f;
+				Destroy (s, DecayDuration);   
+			}
+
+		}
+		Debug.Log ("Time Scale " + Time.timeScale);
+	}
+	void OnDestroy () {
+	}
+	IEnumerator WaitForRay () {
+		yield return new WaitForSeconds (0.5f);
+		flg1 = true;
+
+	}
+	void OnCollisionEnter (Collision col) {
+		Debug.Log (col.collider.name);
+		if (col.collider.CompareTag ("Robot")) {
+			// Any collision destroys the shot below; only a Robot hit takes 5 from the player's
+			// damage value.
+			GlobalGameHandler.damage_player -= 5f;
+
+		}
+
+		Destroy (gameObject);
+    
+	}
+
+
+}
