@@ -108,6 +108,7 @@ public class CollisionControl : MonoBehaviour
         }
         else if (GlobalGameHandler.LevelNo == 1)
         {
+            LevelTwoController();
         }
         Debug.Log(Random.Range(-180f, 97f));
     }

@@ -11,7 +11,7 @@ public class EnemyHealthController : MonoBehaviour {
 	public bool isHealthZero=false,IsHeli=false,isRobot=false,IsCar=false;
 	public GameObject[] fire;
 	public GameObject[] Nos;
-	GameObject Sparks;
+	public GameObject Sparks;
 	void Start () {
 		foreach(GameObject g in fire){
 			g.SetActive(false);

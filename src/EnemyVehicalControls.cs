@@ -23,8 +23,8 @@ public class EnemyVehicalControls : MonoBehaviour {
 	/// <summary>
 	/// Stops the path movement and tyre spin when another vehicle or player enters.
 	/// </summary>
-	public void OnTriggerEnter1(Collider col){
-		if (col.tag == "Robot" || col.tag == "Palyer" || col.tag =="EnemyCar"){
+	public void OnTriggerEnter(Collider col){
+		if (col.tag == "Robot" || col.tag == "Player" || col.tag =="EnemyCar"){
 			GetComponent<hoMove>().Pause();
 			GetComponent<hoMove>().enabled = false;
 
@@ -39,7 +39,7 @@ public class EnemyVehicalControls : MonoBehaviour {
 	/// <summary>
 	/// Resumes the path and tyre spin.
 	/// </summary>
-	public void OnTriggerExit1(Collider col){
+	public void OnTriggerExit(Collider col){
 		Debug.Log ("Exit");
 		GetComponent<hoMove>().enabled = true;
 		GetComponent<hoMove>().Resume();

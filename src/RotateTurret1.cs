@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A turret that faces the player.
+/// </summary>
+public class RotateTurret1 : LookAt {
+}
