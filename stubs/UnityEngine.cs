@@ -120,7 +120,7 @@ namespace UnityEngine
 
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); } }
-        internal bool inScene { get { return !destroyed && !(transform.parent is null ? prefab : !transform.parent.gameObject.inScene); } }
+        internal bool inScene { get { return !destroyed && (transform.parent is null ? !prefab : transform.parent.gameObject.inScene); } }
         public void SetActive(bool value) { active = value; }
         public bool CompareTag(string tag) { return this.tag == tag; }
 
