@@ -175,7 +175,7 @@ namespace UnityEngine
         public static GameObject Find(string path)
         {
             string[] names = path.Split('/');
-            return Host.Live().FirstOrDefault(go => go.activeInHierarchy && Matches(go.transform, names, names.Length - 1));
+            return Host.Active().FirstOrDefault(go => Matches(go.transform, names, names.Length - 1));
         }
 
         static bool Matches(Transform t, string[] names, int i)
@@ -186,7 +186,7 @@ namespace UnityEngine
 
         public static GameObject FindWithTag(string tag)
         {
-            return Host.Live().FirstOrDefault(go => go.activeInHierarchy && go.tag == tag);
+            return Host.Active().FirstOrDefault(go => go.tag == tag);
         }
     }
 
@@ -244,7 +244,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Debug.Log(e.GetType().Name + ": " + e.Message + " in " + owner.GetType().Name);
+                Host.Report(e, owner.GetType().Name);
                 return false;
             }
             frame = Host.frameCount;
@@ -611,7 +611,7 @@ namespace UnityEngine
             hitInfo = new RaycastHit();
             float nearest = float.MaxValue;
             Vector3 d = direction.normalized;
-            foreach (GameObject go in Host.Live().Where(g => g.activeInHierarchy))
+            foreach (GameObject go in Host.Active())
                 foreach (Collider c in go.components.OfType<Collider>().Where(c => c.enabled))
                 {
                     Vector3 toCentre = go.transform.position - origin;
@@ -742,6 +742,7 @@ namespace UnityEngine
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
         internal static IEnumerable<GameObject> Live() { return objects.Where(go => go.inScene).ToArray(); }
+        internal static IEnumerable<GameObject> Active() { return Live().Where(go => go.activeInHierarchy); }
 
         public static void NewScene()
         {
@@ -806,7 +807,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Behaviours()
         {
-            return Live().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
+            return Active().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
         }
 
         static bool Live(MonoBehaviour b) { return !b.destroyed && b.gameObject.inScene && b.gameObject.activeInHierarchy; }
@@ -830,9 +831,11 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Console.WriteLine(e.GetType().Name + ": " + e.Message + " in " + b.GetType().Name + "." + name);
+                Report(e, b.GetType().Name + "." + name);
             }
             return true;
         }
+
+        internal static void Report(Exception e, string where) { Console.WriteLine(e.GetType().Name + ": " + e.Message + " in " + where); }
     }
 }

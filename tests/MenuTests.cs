@@ -12,12 +12,10 @@ public class MenuTests : SceneTest
         MenuScene.Build();
         Host.Frame();
 
-        foreach (string stage in new[] { "Desert", "ArabianCity" })
-        {
-            string key = stage == "Desert" ? "desert" : "arabian";
-            Assert.Equal("btn_" + key + "_normal", GameObject.Find(stage).GetComponent<UISprite>().spriteName);
-            Assert.Equal("btn_" + key + "_pressed", GameObject.Find(stage).GetComponent<UIButton>().pressedSprite);
-        }
+        Assert.Equal("btn_desert_normal", GameObject.Find("Desert").GetComponent<UISprite>().spriteName);
+        Assert.Equal("btn_desert_pressed", GameObject.Find("Desert").GetComponent<UIButton>().pressedSprite);
+        Assert.Equal("btn_arabian_normal", GameObject.Find("ArabianCity").GetComponent<UISprite>().spriteName);
+        Assert.Equal("btn_arabian_pressed", GameObject.Find("ArabianCity").GetComponent<UIButton>().pressedSprite);
         Assert.Equal("locked", GameObject.Find("Snow").GetComponent<UISprite>().spriteName);
         Assert.Null(GameObject.Find("DarkOcean").GetComponent<UIButton>().normalSprite);
         Assert.Equal(1f, AudioListener.volume);
