@@ -117,31 +117,31 @@ public class CollisionControl : MonoBehaviour
         // Sets LevelSuccessFlag when count reaches the level's star target: 10 for level 0, 20 for
         // levels 1-3, 40, 50, 100, 100, 150, 150, 200, 200, then 250 for levels 12-14. The flag
         // check stops it from being set again.
-        if (count == 10 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 0)
+        if (count >= 10 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 0)
         {
             GlobalGameHandler.LevelSuccessFlag = true;
         }
-        else if(count == 20 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 1)
+        else if(count >= 20 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 1)
         {
             GlobalGameHandler.LevelSuccessFlag = true;
         }
-        else if (count == 20 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 2)
+        else if (count >= 20 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 2)
         {
             GlobalGameHandler.LevelSuccessFlag = true;
         }
-        else if (count == 20 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 3)
+        else if (count >= 20 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 3)
         {
             GlobalGameHandler.LevelSuccessFlag = true;
         }
-        else if (count == 40 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 4)
+        else if (count >= 40 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 4)
         {
             GlobalGameHandler.LevelSuccessFlag = true;
         }
-        else if (count == 50 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 5)
+        else if (count >= 50 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 5)
         {
             GlobalGameHandler.LevelSuccessFlag = true;
         }
-        else if (count == 100 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 6)
+        else if (count >= 100 && !GlobalGameHandler.LevelSuccessFlag && GlobalGameHandler.LevelNo == 6)
         {
             GlobalGameHandler.LevelSuccessFlag = true;
         }

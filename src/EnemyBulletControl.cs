@@ -34,7 +34,7 @@ public class EnemyBulletControl : MonoBehaviour {
 		Debug.DrawRay (transform.position + (transform.up*chngPvt), fwd1 * length, Color.yellow);
 		// Hits only count after WaitForRay sets flg1, half a second after spawn; flg limits blood
 		// to one splash per shot.
-		if (Physics.Raycast (transform.position + (transform.up*chngPvt), fwd1 * length, out hit1) && flg1) {
+		if (Physics.Raycast (transform.position + (transform.up*chngPvt), fwd1, out hit1, length) && flg1) {
 			Debug.Log ("CHK tag "+hit1.collider.tag);
 			if (hit1.collider.CompareTag ("Player") && !flg) {
 				flg = true;

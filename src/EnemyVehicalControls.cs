@@ -37,14 +37,16 @@ public class EnemyVehicalControls : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// Resumes the path and tyre spin.
+	/// Resumes the path and tyre spin when another vehicle or player leaves.
 	/// </summary>
 	public void OnTriggerExit(Collider col){
 		Debug.Log ("Exit");
-		GetComponent<hoMove>().enabled = true;
-		GetComponent<hoMove>().Resume();
-		foreach(GameObject g in tyers)
-			g.GetComponent<RotationObject>().enabled=true;
+		if (col.tag == "Robot" || col.tag == "Player" || col.tag =="EnemyCar"){
+			GetComponent<hoMove>().enabled = true;
+			GetComponent<hoMove>().Resume();
+			foreach(GameObject g in tyers)
+				g.GetComponent<RotationObject>().enabled=true;
+		}
 	}
 	public void TyerControl(){
 		foreach(GameObject g in tyers)

@@ -11,6 +11,7 @@ public class PathShow : MonoBehaviour
         // Child transforms include this object at index 0, so lines start from index 2, linking
         // each child to the one before it.
         AllPaths = gameObject.GetComponentsInChildren<Transform>();
+        Gizmos.color = Cgizmoz;
         for (int i = 0; i < AllPaths.Length; i++)
         {
             if (i > 1 && AllPaths[i] != transform)

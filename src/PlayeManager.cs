@@ -40,11 +40,12 @@ public class PlayeManager : MonoBehaviour
 			Debug.Log("jumpFalse");
 		}
 		// While jumping the CharacterController is disabled so the direct Translate moves the
-		// player 1.4 units backward on local z each frame; nothing moves when time is paused.
+		// player backward on local z, 1.4 units a frame at 30 frames a second whatever the frame
+		// rate; nothing moves when time is paused.
 		if (isJump && isUp) {
 			GetComponent<CharacterController> ().enabled = false;
 			if (Time.timeScale != 0) {
-				transform.Translate (0, 0, -1.4f);
+				transform.Translate (0, 0, -1.4f * 30f * Time.deltaTime);
 			} else {
 				transform.Translate (0,0,0);
 			}

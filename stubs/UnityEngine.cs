@@ -541,6 +541,7 @@ namespace UnityEngine
 
     public static class Gizmos
     {
+        public static Color color { get; set; }
         public static void DrawLine(Vector3 from, Vector3 to) { Console.WriteLine("line " + from + " " + to); }
     }
 
@@ -606,10 +607,10 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
         {
             hitInfo = new RaycastHit();
-            float nearest = float.MaxValue;
+            float nearest = maxDistance;
             Vector3 d = direction.normalized;
             foreach (GameObject go in Host.Active())
                 foreach (Collider c in go.components.OfType<Collider>().Where(c => c.enabled))

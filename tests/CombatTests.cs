@@ -114,7 +114,7 @@ public class CombatTests : SceneTest
         EnemyBulletControl aimed = Make("EnemyShot").AddComponent<EnemyBulletControl>();
         aimed.speed = 2f;
         aimed.Blood = Host.Prefab("Blood");
-        aimed.length = 1f;
+        aimed.length = 8f;
         aimed.DecayDuration = 1f;
         Host.Frame(0.1f);
         player.transform.position = new Vector3(5f, 0f, 10f);

@@ -28,8 +28,8 @@ public class DogTests : SceneTest
         Host.Frame(0.1f);
         Assert.True(animation.IsPlaying("Jump"));
         Assert.Equal(WrapMode.Once, animation.wrapMode);
-        Host.Frame(0.1f, 2);
-        Near(new Vector3(0f, 0f, -2.8f), dog.transform.position);
+        Host.Frame(1f / 60f, 12);
+        Near(new Vector3(0f, 0f, -8.4f), dog.transform.position);
         Assert.False(controller.enabled);
         animation.Play("Run");
         Host.Release(KeyCode.J);
@@ -41,7 +41,7 @@ public class DogTests : SceneTest
         Assert.False(PlayeManager.isJump);
         Host.Frame(0.1f);
         Assert.True(controller.enabled);
-        Near(new Vector3(0f, 0f, -11.2f), dog.transform.position);
+        Near(new Vector3(0f, 0f, -33.6f), dog.transform.position);
 
         foreach (int expected in new[] { 1, 2, 0 })
         {

@@ -58,10 +58,10 @@ public class StarLevelTests : SceneTest
         Stars(7);
         Host.Frame(0.1f);
         Assert.False(GlobalGameHandler.LevelSuccessFlag);
-        Stars(1);
+        Stars(2);
         Host.Frame(0.1f);
         Assert.True(GlobalGameHandler.LevelSuccessFlag);
-        Assert.Equal("100", control.score.text);
+        Assert.Equal("110", control.score.text);
     }
 
     [Fact]
