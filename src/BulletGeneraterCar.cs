@@ -40,11 +40,11 @@ public class BulletGeneraterCar : MonoBehaviour
     {
 
 
-        GameObject b1 = (GameObject)Instantiate(Bullet, Bulletpos[0].transform.position, Bulletpos[0].transform.rotation);
+        Instantiate(Bullet, Bulletpos[0].transform.position, Bulletpos[0].transform.rotation);
 
-        GameObject b2 = (GameObject)Instantiate(Bullet, Bulletpos[1].transform.position, Bulletpos[1].transform.rotation);
+        Instantiate(Bullet, Bulletpos[1].transform.position, Bulletpos[1].transform.rotation);
 
-        GameObject b3 = (GameObject)Instantiate(Bullet, Bulletpos[2].transform.position, Bulletpos[2].transform.rotation);
+        Instantiate(Bullet, Bulletpos[2].transform.position, Bulletpos[2].transform.rotation);
 
 
 
@@ -54,10 +54,10 @@ public class BulletGeneraterCar : MonoBehaviour
     /// </summary>
     public void MissileInstantiate()
     {
-        GameObject b1 = (GameObject)Instantiate(Missile, Bulletpos[0].transform.position, Bulletpos[0].transform.rotation);
+        Instantiate(Missile, Bulletpos[0].transform.position, Bulletpos[0].transform.rotation);
 
-        GameObject b2 = (GameObject)Instantiate(Missile, Bulletpos[1].transform.position, Bulletpos[1].transform.rotation);
+        Instantiate(Missile, Bulletpos[1].transform.position, Bulletpos[1].transform.rotation);
 
-        GameObject b3 = (GameObject)Instantiate(Missile, Bulletpos[2].transform.position, Bulletpos[2].transform.rotation);
+        Instantiate(Missile, Bulletpos[2].transform.position, Bulletpos[2].transform.rotation);
     }
 }

@@ -148,7 +148,7 @@ public class EnemyHealthController : MonoBehaviour {
 	void OnControllerColliderHit(ControllerColliderHit hit){
 		Debug.Log("Kick Enemy Health"+hit.collider.tag);
 		if(hit.collider.transform.tag=="PlayerKick" && transform.tag == "Dead"){
-			GameObject go=Instantiate(Sparks,hit.point,Quaternion.identity)as GameObject;
+			Instantiate(Sparks,hit.point,Quaternion.identity);
 		}
 	}
 }

@@ -8,8 +8,8 @@ public class GuiScale : MonoBehaviour {
     void Start() {
         // Layouts are authored for 800x480. At 1600x960 both ratios are 2, which doubles every
         // inset and offset.
-        float xratio = (float)Screen.width / 800f;
-        float yratio = (float)Screen.height / 480f;
+        float xratio = Screen.width / 800f;
+        float yratio = Screen.height / 480f;
 
         GUITexture[] gui_texts = gameObject.GetComponentsInChildren<GUITexture>();
         foreach (GUITexture gui_text in gui_texts) {

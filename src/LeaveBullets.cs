@@ -43,17 +43,17 @@ public class LeaveBullets : MonoBehaviour {
             case 1:
                 bulletLabel.text = GlobalGameState.c_bulletCount.ToString();
                 // Float division, so 30 of 60 left gives a fill of 0.5 rather than integer 0.
-                bulletSprite.fillAmount = (float)((float)(GlobalGameState.c_bulletCount)/(float)(initBulletNum));                
+                bulletSprite.fillAmount = (float)GlobalGameState.c_bulletCount / initBulletNum;                
             break;
         
             case 2:
                 missileLabel.text = GlobalGameState.c_missileCount.ToString();
-               missileSprite.fillAmount = (float)((float)(GlobalGameState.c_missileCount )/ (float)(initMissileNum));
+               missileSprite.fillAmount = (float)GlobalGameState.c_missileCount / initMissileNum;
             break;
 
             case 3:
                guidedMissileLabel.text = GlobalGameState.c_guideMissileCount.ToString();
-               guidedMissleSprite.fillAmount = (float)((float)(GlobalGameState.c_guideMissileCount )/ (float)(initguidedMissileNum));
+               guidedMissleSprite.fillAmount = (float)GlobalGameState.c_guideMissileCount / initguidedMissileNum;
             break;
         }
         

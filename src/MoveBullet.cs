@@ -31,12 +31,12 @@ public class MoveBullet : MonoBehaviour {
             Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
             Vector3 pos = contact.point;
              
-            var sparkParticle = (GameObject)Instantiate(spark, pos, rot);
+            var sparkParticle = Instantiate(spark, pos, rot);
 
-            var explosionParticle = (GameObject)Instantiate(explosion, pos, rot);
-            Destroy(explosionParticle.gameObject, 2);
+            var explosionParticle = Instantiate(explosion, pos, rot);
+            Destroy(explosionParticle, 2);
 
-            Destroy(sparkParticle.gameObject, 2);
+            Destroy(sparkParticle, 2);
 
              // All three level branches apply the same 25 damage and the same fire rule.
              if (GlobalGameHandler.LevelNo == 0)
@@ -118,7 +118,7 @@ public class MoveBullet : MonoBehaviour {
             Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
             Vector3 pos = contact.point;
 
-            var sparkParticle = (GameObject)Instantiate(spark, pos, rot);
+            Instantiate(spark, pos, rot);
 
         }
         // The bullet is destroyed on any collision, whatever it hits.

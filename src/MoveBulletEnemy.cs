@@ -27,7 +27,7 @@ public class MoveBulletEnemy : MonoBehaviour {
         {
             foreach (var contact in col.contacts)
             {
-                var sparkParticle = (GameObject)Instantiate(spark, contact.point, Quaternion.identity);
+                Instantiate(spark, contact.point, Quaternion.identity);
             }
             // Levels 0 to 5 take 2 off damage_player per hit, level 6 and above take 4.
             if (GlobalGameHandler.LevelNo <= 2)
