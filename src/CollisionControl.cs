@@ -58,39 +58,39 @@ public class CollisionControl : MonoBehaviour
     void LevelOneController()
     {
         pos = new Vector3(pos.x, Random.Range(-180f, 97f), pos.z);
-        GameObject optimusPrefab = Instantiate(prefeb, pos, Quaternion.identity) as GameObject;
-        optimusPrefab.transform.SetParent(pos1.transform);
+        GameObject star = Instantiate(prefeb, pos, Quaternion.identity) as GameObject;
+        star.transform.SetParent(pos1.transform);
         // This is set after SetParent, so the item's final local y is a fresh random value in
         // -180..97, not the y passed to Instantiate.
-        optimusPrefab.transform.localPosition = new Vector3(pos.x, Random.Range(-180f, 97f), pos.z);
-        optimusPrefab.transform.localScale = new Vector3(1, 1, 1);
+        star.transform.localPosition = new Vector3(pos.x, Random.Range(-180f, 97f), pos.z);
+        star.transform.localScale = new Vector3(1, 1, 1);
 
         // From 5 stars on, a stone mirrors the star's height; for example, a star at y 60 puts the
         // stone at y -60.
         if (count >= 5)
         {
-            GameObject optimusPrefab1 = Instantiate(prefebStone, pos, Quaternion.identity) as GameObject;
-            optimusPrefab1.transform.SetParent(pos1.transform);
-            optimusPrefab1.transform.localPosition = new Vector3(pos.x, -optimusPrefab.transform.localPosition.y, pos.z);
-            optimusPrefab1.transform.localScale = new Vector3(1, 1, 1);
+            GameObject stone = Instantiate(prefebStone, pos, Quaternion.identity) as GameObject;
+            stone.transform.SetParent(pos1.transform);
+            stone.transform.localPosition = new Vector3(pos.x, -star.transform.localPosition.y, pos.z);
+            stone.transform.localScale = new Vector3(1, 1, 1);
         }
         // From 7 stars on, a small stone also spawns at local x 1110, at the star's height.
         if (count >= 7)
         {
-            GameObject optimusPrefab1 = Instantiate(prefebStoneSmall, pos, Quaternion.identity) as GameObject;
-            optimusPrefab1.transform.SetParent(pos1.transform);
-            optimusPrefab1.transform.localPosition = new Vector3(1110f, optimusPrefab.transform.localPosition.y, pos.z);
-            optimusPrefab1.transform.localScale = new Vector3(1, 1, 1);
+            GameObject stone = Instantiate(prefebStoneSmall, pos, Quaternion.identity) as GameObject;
+            stone.transform.SetParent(pos1.transform);
+            stone.transform.localPosition = new Vector3(1110f, star.transform.localPosition.y, pos.z);
+            stone.transform.localScale = new Vector3(1, 1, 1);
         }
     }
 
     void LevelTwoController()
     {
         pos = new Vector3(pos.x, Random.Range(-180f, 97f), pos.z);
-        GameObject optimusPrefab = Instantiate(prefebLvl2_1, pos, Quaternion.identity) as GameObject;
-        optimusPrefab.transform.SetParent(pos1.transform);
-        optimusPrefab.transform.localPosition = new Vector3(pos.x, Random.Range(-180f, 97f), pos.z);
-        optimusPrefab.transform.localScale = new Vector3(1, 1, 1);
+        GameObject item = Instantiate(prefebLvl2_1, pos, Quaternion.identity) as GameObject;
+        item.transform.SetParent(pos1.transform);
+        item.transform.localPosition = new Vector3(pos.x, Random.Range(-180f, 97f), pos.z);
+        item.transform.localScale = new Vector3(1, 1, 1);
 
     }
 

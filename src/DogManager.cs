@@ -165,7 +165,7 @@ public void DogAttackZombie()
     /// <summary>
     /// The 2 s wait runs in scaled time and then freezes the game.
     /// </summary>
-    IEnumerator Waitsucces()
+    IEnumerator WaitSuccess()
     {
         yield return new WaitForSeconds(2f);
         Time.timeScale = 0;

@@ -7,8 +7,8 @@ public class EnemyBulletControl : MonoBehaviour {
 	private Vector3 point, EnemyPos;
 	public float chngPvt;
 	public float length, DecayDuration;
-	RaycastHit hit1;
-	bool flg, flg1;
+	RaycastHit hit;
+	bool splashed, rayReady;
 	void Awake () {
 	
 	}
@@ -30,15 +30,15 @@ public class EnemyBulletControl : MonoBehaviour {
 		Vector3 lookAt = new Vector3 (EnemyPos.x, EnemyPos.y + 0.1f, EnemyPos.z);
 		transform.LookAt (lookAt);
 	
-		Vector3 fwd1 = transform.TransformDirection (Vector3.forward);
-		Debug.DrawRay (transform.position + (transform.up*chngPvt), fwd1 * length, Color.yellow);
-		// Hits only count after WaitForRay sets flg1, half a second after spawn; flg limits blood
-		// to one splash per shot.
-		if (Physics.Raycast (transform.position + (transform.up*chngPvt), fwd1, out hit1, length) && flg1) {
-			Debug.Log ("CHK tag "+hit1.collider.tag);
-			if (hit1.collider.CompareTag ("Player") && !flg) {
-				flg = true;
-				GameObject s=(GameObject)Instantiate (Blood, hit1.point, Quaternion.identity);
+		Vector3 fwd = transform.TransformDirection (Vector3.forward);
+		Debug.DrawRay (transform.position + (transform.up*chngPvt), fwd * length, Color.yellow);
+		// Hits only count after WaitForRay sets rayReady, half a second after spawn; splashed limits
+		// blood to one splash per shot.
+		if (Physics.Raycast (transform.position + (transform.up*chngPvt), fwd, out hit, length) && rayReady) {
+			Debug.Log ("CHK tag "+hit.collider.tag);
+			if (hit.collider.CompareTag ("Player") && !splashed) {
+				splashed = true;
+				GameObject s=(GameObject)Instantiate (Blood, hit.point, Quaternion.identity);
 				// Tilts the splash downward from the shot's heading.
 				s.transform.forward=transform.forward-Vector3.up*0.6f;
 				Destroy (s, DecayDuration);   
@@ -51,7 +51,7 @@ public class EnemyBulletControl : MonoBehaviour {
 	}
 	IEnumerator WaitForRay () {
 		yield return new WaitForSeconds (0.5f);
-		flg1 = true;
+		rayReady = true;
 
 	}
 	void OnCollisionEnter (Collision col) {

@@ -50,7 +50,7 @@ public class EnemyHealthController : MonoBehaviour {
 
 			if (IsHeli) {
 				GetComponent<RotationObject> ().enabled = true;
-				StartCoroutine (waitfoRotate ());
+				StartCoroutine (waitForRotate ());
 				try {
 					transform.GetChild (1).gameObject.GetComponent<RotateTurret1> ().enabled = false;
 					transform.GetChild (2).gameObject.GetComponent<RotateTurret1> ().enabled = false;
@@ -89,7 +89,7 @@ public class EnemyHealthController : MonoBehaviour {
 	/// Lights the wreck fire after 5 seconds, then clears the earlier fires 8 seconds later; fire
 	/// needs at least three entries.
 	/// </summary>
-	IEnumerator waitfoRotate(){
+	IEnumerator waitForRotate(){
 		yield return new WaitForSeconds (5);
 		fire[2].SetActive(true);
 		yield return new WaitForSeconds (8);

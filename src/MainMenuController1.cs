@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class MainMenuController1 : MonoBehaviour {
-	GameObject auidoListen;
+	GameObject musicAudio;
 
 	void Start(){
 		// GameObject.Find returns null when no "Music Audio" exists, so this line throws in that
 		// case.
-		auidoListen = GameObject.Find("Music Audio").gameObject;
+		musicAudio = GameObject.Find("Music Audio").gameObject;
 
 		//--check sound is enable or disable
 		if (GlobalEngine.soundEnable == true)
